@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine's UI module: a plain replacement, not the engine. The widgets only
+// keep their text for the host to show.
+using System.Collections.Generic;
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Button : Behaviour { }
+
+    public class Dropdown : Behaviour
+    {
+        public class OptionData
+        {
+            public string text;
+
+            public OptionData(string text) { this.text = text; }
+        }
+
+        public List<OptionData> options = new List<OptionData>();
+    }
+}
