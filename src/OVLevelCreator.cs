@@ -924,7 +924,7 @@ public class OVLevelCreator : MonoBehaviour {
     {
         int index = 0;
 
-        if(levelMapper.currentMainLevelType == OVLevelMapper.LevelType.basic)
+        if(levelMapper.currentMainLevelType == OVLevelMapper.LevelType.simple)
         {
             index += 0;
         }
@@ -993,7 +993,7 @@ public class OVLevelCreator : MonoBehaviour {
 
         int index = 0;
 
-        if (levelMapper.currentMainLevelType == OVLevelMapper.LevelType.basic)
+        if (levelMapper.currentMainLevelType == OVLevelMapper.LevelType.simple)
         {
             index += 0;
         }
