@@ -806,6 +806,12 @@ public class OVLevelCreator : MonoBehaviour {
                 g.name = o.overrideName;
             }
 
+            if (g.tag == "ActivatorButton")
+            {
+                g.GetComponent<OVActivatorButton>().referenceName = o.objRef;
+                g.name = o.overrideName;
+            }
+
             g.transform.position = o.returnPos();
             g.transform.rotation = o.returnRot();
             g.transform.parent = area.transform;
