@@ -12,6 +12,8 @@ public abstract class SceneTest : IDisposable
     protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "scene-" + Guid.NewGuid());
     protected readonly StringWriter output = new StringWriter();
 
+    protected SceneTest() { Directory.CreateDirectory(dataPath); }
+
     protected OVLevelCreator Start(params string[] args)
     {
         Assert.True(GameHost.Start(args, dataPath));
