@@ -103,12 +103,14 @@ namespace UnityEngine
         // What a UI button or dropdown does: calls the method on each script, as a coroutine if it is one.
         public void SendMessage(string methodName, object value = null)
         {
+            bool received = false;
             foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
             {
                 MethodInfo method = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     .Where(m => m.Name == methodName)
                     .FirstOrDefault(m => value == null ? m.GetParameters().Length == 0
                         : m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsInstanceOfType(value));
+                received |= method != null;
                 if (method != null)
                     Frame.Safely(() =>
                     {
@@ -117,6 +119,8 @@ namespace UnityEngine
                             script.StartCoroutine(routine);
                     });
             }
+            if (!received)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         void Attach(Component component)
