@@ -27,7 +27,6 @@ public static class Program
 public static class GameHost
 {
     public const float FrameTime = 1 / 30f;
-    public const int Tiles = 21, Backgrounds = 21;
 
     // The editor's tiles, by the indices that OVLevelCreator gives them.
     static readonly string[] tileNames = {
@@ -84,8 +83,8 @@ public static class GameHost
         levelCreator.AddComponent<AudioSource>().volume = 0.8f;
         levelCreator.AddComponent<OVLutChangeHelper>().luts = Assets<Texture2D>("Lut", 3);
         Set(creator, "background", Child(levelCreator, "Background").AddComponent<SpriteRenderer>());
-        Set(creator, "backgroundImages", Assets<Sprite>("Background", Backgrounds));
-        Set(creator, "backgroundMusic", Assets<AudioClip>("Music", Backgrounds));
+        Set(creator, "backgroundImages", Assets<Sprite>("Background", 21));
+        Set(creator, "backgroundMusic", Assets<AudioClip>("Music", 21));
         creator.steamController = Child(levelCreator, "SteamController").AddComponent<OVSteamController>();
 
         GameObject golemLevel = Child(levelCreator, "GolemLevel");

@@ -24,10 +24,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject g)
-                g.Remove();
-            else if (obj is Component c)
-                c.gameObject.components.Remove(c);
+            (obj as GameObject)?.Remove();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -74,11 +71,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            T found = GetComponent<T>();
-            foreach (Transform child in transform.children)
-                if (found == null)
-                    found = child.gameObject.GetComponentInChildren<T>();
-            return found;
+            return transform.children.Select(child => child.gameObject.GetComponentInChildren<T>())
+                .Prepend(GetComponent<T>()).FirstOrDefault(found => found != null);
         }
 
         public static GameObject Find(string name)
@@ -127,18 +121,11 @@ namespace UnityEngine
         {
             component.gameObject = this;
             component.awoken = component.started = false;
-            foreach (FieldInfo field in Fields(component.GetType()))
+            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 if (field.FieldType == typeof(string) && field.GetValue(component) == null
                     && (field.IsPublic || field.IsDefined(typeof(SerializeField))))
                     field.SetValue(component, "");
             components.Add(component);
-        }
-
-        static IEnumerable<FieldInfo> Fields(System.Type type)
-        {
-            for (; type != typeof(Component); type = type.BaseType)
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    yield return field;
         }
 
         internal GameObject Copy(Transform parent)
@@ -171,8 +158,6 @@ namespace UnityEngine
 
         internal void Remove()
         {
-            if (destroyed)
-                return;
             transform.SetParent(null);
             Destroyed();
         }
@@ -192,7 +177,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -313,13 +298,13 @@ namespace UnityEngine
                 if (Runs(script) && script.started)
                     Safely(() => script.Call("Update"));
             foreach (Coroutine coroutine in running)
-            {
-                coroutines.Remove(coroutine);
-                if (coroutine.owner.gameObject.activeInHierarchy && Time.time < coroutine.resumeAt)
-                    coroutines.Add(coroutine);
-                else if (coroutine.owner.gameObject.activeInHierarchy)
+                if (!coroutine.owner.gameObject.activeInHierarchy)
+                    coroutines.Remove(coroutine);
+                else if (Time.time >= coroutine.resumeAt)
+                {
+                    coroutines.Remove(coroutine);
                     Step(coroutine);
-            }
+                }
         }
 
         static List<MonoBehaviour> Scripts()
@@ -329,7 +314,7 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour script)
         {
-            return script.enabled && script.gameObject.activeInHierarchy && script.gameObject.components.Contains(script);
+            return script.enabled && script.gameObject.activeInHierarchy;
         }
 
         // Runs the coroutine up to its next yield and keeps it while it goes on.
