@@ -37,6 +37,12 @@ public abstract class SceneTest : IDisposable
         Assert.Equal(expected.z, actual.z, 3);
     }
 
+    protected static bool Unlocked(int id)
+    {
+        Steamworks.SteamUserStats.GetAchievement(id.ToString(), out bool achieved);
+        return achieved;
+    }
+
     protected static void SameTurn(Quaternion expected, Quaternion actual)
     {
         Assert.Equal(1, System.Math.Abs(expected.x * actual.x + expected.y * actual.y + expected.z * actual.z + expected.w * actual.w), 3);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Steamworks;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
@@ -20,12 +19,6 @@ public class StageTests : SceneTest
     }
 
     static string Label(string name) { return Get<Text>(name).text; }
-
-    static bool Unlocked(int id)
-    {
-        SteamUserStats.GetAchievement(id.ToString(), out bool achieved);
-        return achieved;
-    }
 
     [Theory]
     [InlineData("CalmMind", 1, "Level6", "THE CALM MIND", 3)]
@@ -213,11 +206,6 @@ public class LevelMapperTests : SceneTest
         mapper.saveAchievementsForSubLevel(2);
 
         Assert.Equal((2, 7), (mapper.getAchievementsForSubLevel(0), PlayerPrefs.GetInt("TotalAchievements")));
-        Assert.False(SteamUnlockedAny());
-    }
-
-    static bool SteamUnlockedAny()
-    {
-        return Enumerable.Range(0, 315).Any(id => SteamUserStats.GetAchievement(id.ToString(), out bool achieved) && achieved);
+        Assert.DoesNotContain(Enumerable.Range(0, 315), Unlocked);
     }
 }
