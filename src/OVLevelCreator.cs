@@ -591,10 +591,9 @@ public class OVLevelCreator : MonoBehaviour {
         }
 
         FileStream file = new FileStream(path, FileMode.Open);
-        BinaryFormatter format = new BinaryFormatter();
         try
         {
-            referenceList = (List<OVSaveObject>)format.Deserialize(file);
+            referenceList = OVSaveObject.readList(file);
         }
         finally
         {
@@ -647,10 +646,9 @@ public class OVLevelCreator : MonoBehaviour {
         List<OVSaveObject> referenceList = new List<OVSaveObject>();
 
         FileStream file = new FileStream(fullPath, FileMode.Open);
-        BinaryFormatter format = new BinaryFormatter();
         try
         {
-            referenceList = (List<OVSaveObject>)format.Deserialize(file);
+            referenceList = OVSaveObject.readList(file);
 
         }
         finally

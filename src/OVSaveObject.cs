@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Formats.Nrbf;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -31,5 +34,22 @@ public class OVSaveObject {
 
 	public Quaternion returnRot() {
 		return new Quaternion(rotX, rotY, rotZ, rotW);
+	}
+
+	/// <summary>
+	/// Reads a level file that the BinaryFormatter wrote, record by record, so that a file from
+	/// another player builds tiles and no other object.
+	/// </summary>
+	public static List<OVSaveObject> readList(Stream stream) {
+		ClassRecord list = (ClassRecord)NrbfDecoder.Decode(stream);
+		SerializationRecord[] items = ((SZArrayRecord<SerializationRecord>)list.GetArrayRecord("_items")).GetArray();
+		List<OVSaveObject> referenceList = new List<OVSaveObject>();
+		for (int i = 0; i < list.GetInt32("_size"); i++) {
+			ClassRecord o = (ClassRecord)items[i];
+			referenceList.Add(new OVSaveObject(o.GetInt32("ID"), new Vector3(o.GetSingle("posX"), o.GetSingle("posY"), o.GetSingle("posZ")),
+				new Quaternion(o.GetSingle("rotX"), o.GetSingle("rotY"), o.GetSingle("rotZ"), o.GetSingle("rotW"))) {
+				objRef = o.GetString("objRef"), overrideName = o.GetString("overrideName") });
+		}
+		return referenceList;
 	}
 }

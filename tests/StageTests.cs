@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
@@ -144,6 +146,24 @@ public class StageTests : SceneTest
         Assert.Equal(5, Find("Ground(Clone)").transform.position.x);
         Assert.Equal(-1, Find("Player").transform.position.z);
         Assert.Equal(File.ReadAllText(path), creator.getStringFromLevelData(path));
+
+        // A file that holds another kind of object builds none of it.
+        string other = Path.Combine(dataPath, "not a level");
+        using (FileStream file = File.Create(other))
+#pragma warning disable SYSLIB0011
+            new BinaryFormatter().Serialize(file, new NotALevel());
+#pragma warning restore SYSLIB0011
+        Type("LevelCreator LoadSteamworkshopLevel " + other);
+        Assert.False(NotALevel.built);
+    }
+
+    [Serializable]
+    class NotALevel
+    {
+        public static bool built;
+
+        [OnDeserialized]
+        void Built(StreamingContext context) { built = true; }
     }
 }
 
