@@ -195,7 +195,7 @@ public class OVLevelMapper
 	public void setLevelType(LevelType levelTpe)
 	{
 		currentMainLevelType = levelTpe;
-		PlayerPrefs.SetString(PlayerPrefs.GetString("LoadLevelMainType"), getCurrentmainLevelTypeAsString() );
+		PlayerPrefs.SetString("LoadLevelMainType", getCurrentmainLevelTypeAsString() );
 	}
 
 	public void setLevelType(GameObject levelButton)
@@ -225,7 +225,7 @@ public class OVLevelMapper
 			currentMainLevelType = LevelType.twisted;
 		}
 
-		PlayerPrefs.SetString(PlayerPrefs.GetString("LoadLevelMainType"), getCurrentmainLevelTypeAsString() );
+		PlayerPrefs.SetString("LoadLevelMainType", getCurrentmainLevelTypeAsString() );
 	}
 
 

@@ -218,6 +218,19 @@ public class LevelMapperTests : SceneTest
     }
 
     [Fact]
+    public void TheChosenGroupIsWhatTheNextStartRestores()
+    {
+        new OVLevelMapper().setLevelType("CalmMind");
+        OVLevelMapper restored = new OVLevelMapper();
+        restored.setLevelTypeFromPP();
+        Assert.Equal(OVLevelMapper.LevelType.calm, restored.currentMainLevelType);
+
+        new OVLevelMapper().setLevelType(OVLevelMapper.LevelType.twisted);
+        restored.setLevelTypeFromPP();
+        Assert.Equal(OVLevelMapper.LevelType.twisted, restored.currentMainLevelType);
+    }
+
+    [Fact]
     public void WithoutASteamControllerTheCountIsStillSaved()
     {
         OVLevelMapper mapper = new OVLevelMapper();
