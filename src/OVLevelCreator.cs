@@ -367,7 +367,7 @@ public class OVLevelCreator : MonoBehaviour {
         {
             g.transform.rotation = g.transform.rotation * Quaternion.Euler(0.0f, 0.0f, 0.0f);
         }
-        else if (Physics.Raycast(g.transform.position, Vector3.forward, 0.5f, mask))
+        else if (Physics.Raycast(g.transform.position, Vector3.right, 0.5f, mask))
         {
             g.transform.rotation = g.transform.rotation * Quaternion.Euler(-180.0f, 0.0f, 0.0f);
         }
