@@ -122,6 +122,7 @@ public static class GameHost
         GameObject dropdown = Child(language, "SortDropdown");
         dropdown.AddComponent<Dropdown>().options.AddRange(new[] { "Sort by votes", "Sort by newest", "Sort by trending" }
             .Select(text => new Dropdown.OptionData(text)));
+        dropdown.GetComponent<Dropdown>().captionText = Label(dropdown, "Caption", "Sort by votes").GetComponent<Text>();
         GameObject unlock = Label(language, "UnlockLabel", "");
         unlock.tag = "UnlockLabel";
         unlock.AddComponent<OVLocalizationHelper>().name = " 10 ACHIEVEMENTS";

@@ -1128,6 +1128,7 @@ public class OVLanguageChanger : MonoBehaviour {
                 }
             }
         }
+        g.GetComponent<Dropdown>().RefreshShownValue();
     }
 
     /// <summary>

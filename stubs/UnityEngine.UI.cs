@@ -21,5 +21,14 @@ namespace UnityEngine.UI
         }
 
         public List<OptionData> options = new List<OptionData>();
+        public int value;
+        public Text captionText;
+
+        // Shows the selected option's text in the caption.
+        public void RefreshShownValue()
+        {
+            if (captionText != null && value < options.Count)
+                captionText.text = options[value].text;
+        }
     }
 }
