@@ -73,7 +73,7 @@ public class OVAudioAdjuster : MonoBehaviour {
 		for (int index = 0; index < audioSources.Length; index++) {
 			
 			// Scales from the base volume, never the current one: base 0.8 at Vol 70 gives 0.56.
-			audioSources[index].volume = ((float)initialvalues[index] * (float)vol) / 100.0f;
+			audioSources[index].volume = (initialvalues[index] * vol) / 100.0f;
 			
 		}
 
