@@ -951,12 +951,11 @@ public class OVLanguageChanger : MonoBehaviour {
             // or a gap in the numbering, gives null here, and GetValue then throws a
             // NullReferenceException during Awake.
             FieldInfo theFieldInfo = thisType.GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
-            object obj = theFieldInfo.GetValue(this);
-            string[] theString = obj as string[];
+            string[] phrase = theFieldInfo.GetValue(this) as string[];
             
             // The list holds the same arrays the fill methods write into, not copies, so any later
             // assignment to a textN element shows up in lookups.
-            wordList.Add(theString);
+            wordList.Add(phrase);
         }
     }
 
